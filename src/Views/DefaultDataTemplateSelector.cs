@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using BugTrackerDragDrop.ViewModels;
 

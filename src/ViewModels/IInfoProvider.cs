@@ -1,0 +1,6 @@
+namespace BugTrackerDragDrop.ViewModels
+{
+    public interface IInfoProvider
+    {
+    }
+}
