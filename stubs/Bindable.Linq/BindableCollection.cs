@@ -20,13 +20,15 @@ namespace Bindable.Linq
     /// <summary>
     /// A query evaluated from its sources whenever it is enumerated. It raises CollectionChanged
     /// (Reset) when a source collection changes and, after Where, when an item of the source raises
-    /// PropertyChanged. Where and Concat are instance methods, so they win over System.Linq's.
+    /// PropertyChanged and so enters or leaves the result. Where and Concat are instance methods,
+    /// so they win over System.Linq's.
     /// </summary>
     public class BindableCollection<T> : IEnumerable<T>, INotifyCollectionChanged
     {
         private readonly IEnumerable<T> query;
         private readonly List<INotifyPropertyChanged> watchedItems = new List<INotifyPropertyChanged>();
         private IEnumerable<T> watchedSource;
+        private List<T> lastResult;
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
@@ -77,16 +79,27 @@ namespace Bindable.Linq
                 {
                     item.PropertyChanged += OnItemChanged;
                 }
+
+                lastResult = query.ToList();
             }
         }
 
         private void OnSourceChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             WatchItems();
-            OnItemChanged(sender, null);
+            RaiseReset();
         }
 
         private void OnItemChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (!query.SequenceEqual(lastResult))
+            {
+                lastResult = query.ToList();
+                RaiseReset();
+            }
+        }
+
+        private void RaiseReset()
         {
             var handler = CollectionChanged;
             if (handler != null)
