@@ -39,15 +39,12 @@ namespace Telerik.Windows.Controls.DragDrop
         public DragDropOptions Options { get; private set; }
     }
 
-    public class DragDropQueryEventArgs : RadRoutedEventArgs
+    public class DragDropQueryEventArgs : DragDropEventArgs
     {
         public DragDropQueryEventArgs(RoutedEvent routedEvent, object source, DragDropOptions options)
-            : base(routedEvent, source)
+            : base(routedEvent, source, options)
         {
-            Options = options;
         }
-
-        public DragDropOptions Options { get; private set; }
 
         /// <summary>
         /// Null until a handler answers.
