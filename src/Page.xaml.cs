@@ -20,7 +20,7 @@ namespace BugTrackerDragDrop
             // event.
             AddHandler(RadDragAndDropManager.DragQueryEvent, new System.EventHandler<DragDropQueryEventArgs>(AllowAllDragsEventHandler), true);
             AddHandler(RadDragAndDropManager.DropInfoEvent, new System.EventHandler<DragDropEventArgs>(ResetPayLoadDropInfo), true);
-            AddHandler(ClickHelper.ClickEvent, new ClickEventHnadler(OnClick));
+            AddHandler(ClickHelper.ClickEvent, new ClickEventHandler(OnClick));
             AddHandler(Telerik.Windows.Controls.GridView.GridViewCell.MouseDoubleClickEvent, new RoutedEventHandler(OnGridViewCellDoubleClick));
         }
 

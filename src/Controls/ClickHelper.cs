@@ -3,7 +3,7 @@ using System.Windows.Input;
 
 namespace BugTrackerDragDrop.Controls
 {
-    public delegate void ClickEventHnadler(object sender, ClickEventArgs e);
+    public delegate void ClickEventHandler(object sender, ClickEventArgs e);
 
     public class ClickEventArgs : RoutedEventArgs
     {
@@ -24,7 +24,7 @@ namespace BugTrackerDragDrop.Controls
     public static class ClickHelper
     {
         public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(
-            "Click", RoutingStrategy.Bubble, typeof(ClickEventHnadler), typeof(ClickHelper));
+            "Click", RoutingStrategy.Bubble, typeof(ClickEventHandler), typeof(ClickHelper));
 
         /// <summary>
         /// Every left press in a window raises ClickEvent on the element pressed, with WPF's own
