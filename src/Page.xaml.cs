@@ -28,8 +28,7 @@ namespace BugTrackerDragDrop
         {
             // Both double-click paths, this handler and OnClick, select the bug the same way: the
             // row flag plus the shared SelectedBug.
-            var uiElement = e as  Telerik.Windows.RadRoutedEventArgs;
-            var sourceObject = (uiElement.OriginalSource as FrameworkElement).DataContext as BugViewModel;
+            var sourceObject = (e.OriginalSource as FrameworkElement).DataContext as BugViewModel;
 
             if (sourceObject != null)
             {
