@@ -14,10 +14,10 @@ namespace BugTrackerDragDrop.ViewModels
             if (string.IsNullOrEmpty(propertyName))return;
 
             // Copied first, so an unsubscribe between the check and the call cannot null it.
-            var Handler = PropertyChanged;
-            if (Handler != null)
+            var handler = PropertyChanged;
+            if (handler != null)
             {
-                Handler(this, new PropertyChangedEventArgs(propertyName));
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }

@@ -11,15 +11,15 @@ namespace BugTrackerDragDrop.Views
         {
             // Convert.ToBoolean gives false for null, which collapses. A string other than "True"
             // or "False" throws FormatException.
-            var invert = System.Convert.ToBoolean(value);
+            var visible = System.Convert.ToBoolean(value);
 
             // An exact, case-sensitive match on "Invert" flips the result.
             if (parameter != null && "Invert".Equals(parameter))
             {
-                invert = !invert;
+                visible = !visible;
             }
 
-            return invert
+            return visible
                            ? Visibility.Visible
                            : Visibility.Collapsed;
         }
