@@ -153,7 +153,7 @@ namespace BugTrackerDragDrop.Views
                 foreach (var teamMember in payload.DraggedItems.Where(item => item is TeamMemberViewModel)
                                                               .Cast<TeamMemberViewModel>())
                 {
-                    teamMember.Team = teamMember.Team = null;
+                    teamMember.Team = null;
                 }
             } 
         }
